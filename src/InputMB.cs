@@ -67,9 +67,8 @@ namespace EditWidget
             TxtWid.BackColor = System.Drawing.Color.FromArgb(A, R, G, B);
         }
         /// <summary>
-        /// Only the length row and the combo row are reset before each show. The width and depth
-        /// rows keep the visibility left by an earlier HalfSquarHole call. The form is shown
-        /// modeless.
+        /// The length row is shown and the combo, width and depth rows are hidden before each
+        /// show, so each hole type shows only its own rows. The form is shown modeless.
         /// </summary>
         public void ShowThis(CX_ImgType imgType)
         {
@@ -78,6 +77,10 @@ namespace EditWidget
             TxtLen.Visible = true;
             LabTiao.Visible = false;
             CombTiao.Visible = false;
+            labWid.Visible = false;
+            TxtWid.Visible = false;
+            LabDep.Visible = false;
+            TxtDep.Visible = false;
             switch (ImgType)
             {
                 case CX_ImgType.RoundHole:
@@ -177,16 +180,16 @@ namespace EditWidget
         }
 
         /// <summary>
-        /// err1 is shown when the text does not parse as a float in the current culture. err2 is
-        /// shown when the text is empty or whitespace, and only in that case is the box focused. A
-        /// parsed 0 passes. On success the parsed value is appended to OutMessage.
+        /// err1 is shown when the text does not parse as a float in the current culture or parses
+        /// to 0. err2 is shown when the text is empty or whitespace, and only in that case is the
+        /// box focused. On success the parsed value is appended to OutMessage.
         /// </summary>
         public bool DetectionData(TextBox textBox, string err1 = "为0", string err2 = "为空")
         {
             string text = textBox.Text;
             if (!string.IsNullOrWhiteSpace(text))
             {
-                if (float.TryParse(text, out float result))
+                if (float.TryParse(text, out float result) && result != 0)
                 {
                     OutMessage = OutMessage + textBox.Name + ":" + result + ",";
                 }
@@ -272,7 +275,7 @@ namespace EditWidget
 
             // button1
             this.button1.ForeColor = Color.Black;
-            this.button1.Location = new Point(52, 161);
+            this.button1.Location = new Point(52, 205);
             this.button1.Margin = new Padding(4);
             this.button1.Name = "button1";
             this.button1.Size = new Size(100, 31);
@@ -283,7 +286,7 @@ namespace EditWidget
 
             // button2
             this.button2.ForeColor = Color.Black;
-            this.button2.Location = new Point(210, 161);
+            this.button2.Location = new Point(210, 205);
             this.button2.Margin = new Padding(4);
             this.button2.Name = "button2";
             this.button2.Size = new Size(100, 31);
@@ -308,7 +311,7 @@ namespace EditWidget
             this.LabLen.AutoSize = true;
             this.LabLen.BackColor = panelColor;
             this.LabLen.Font = songTi;
-            this.LabLen.ForeColor = Color.Transparent;
+            this.LabLen.ForeColor = Color.White;
             this.LabLen.Location = new Point(30, 35);
             this.LabLen.Margin = new Padding(4, 0, 4, 0);
             this.LabLen.Name = "LabLen";
@@ -348,7 +351,7 @@ namespace EditWidget
             this.LabTiao.AutoSize = true;
             this.LabTiao.BackColor = panelColor;
             this.LabTiao.Font = songTi;
-            this.LabTiao.ForeColor = Color.Transparent;
+            this.LabTiao.ForeColor = Color.White;
             this.LabTiao.Location = new Point(30, 69);
             this.LabTiao.Margin = new Padding(4, 0, 4, 0);
             this.LabTiao.Name = "LabTiao";
@@ -409,7 +412,7 @@ namespace EditWidget
             this.panel1.Location = new Point(5, 5);
             this.panel1.Margin = new Padding(5);
             this.panel1.Name = "panel1";
-            this.panel1.Size = new Size(360, 220);
+            this.panel1.Size = new Size(360, 264);
             this.panel1.TabIndex = 14;
 
             // groupBox1
@@ -426,7 +429,7 @@ namespace EditWidget
             this.groupBox1.Margin = new Padding(0);
             this.groupBox1.Name = "groupBox1";
             this.groupBox1.Padding = new Padding(0);
-            this.groupBox1.Size = new Size(346, 110);
+            this.groupBox1.Size = new Size(346, 165);
             this.groupBox1.TabIndex = 0;
             this.groupBox1.TabStop = false;
             this.groupBox1.Text = "参数设置";
@@ -436,7 +439,7 @@ namespace EditWidget
             this.AutoScaleMode = AutoScaleMode.Font;
             this.BackColor = boxColor;
             this.BackgroundImageLayout = ImageLayout.None;
-            this.ClientSize = new Size(370, 230);
+            this.ClientSize = new Size(370, 274);
             this.Controls.Add(this.panel1);
             this.FormBorderStyle = FormBorderStyle.None;
             this.Margin = new Padding(4);
