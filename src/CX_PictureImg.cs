@@ -41,9 +41,9 @@ namespace EditWidget
                 return;
             if (aa < 0)
                 return;
-            // On a closed outline, the points next to the removed first or last point are turned
-            // into straight corners before removal.
-            if (IsClose) {
+            // On an open outline, the point that becomes the new first or last point has only one
+            // neighbour, so it is turned into a straight corner before removal.
+            if (!IsClose) {
                 if(aa == 0) {
                     if (CXPoints[1].PType != CX_Point_Type.Line)
                         CXPoints[1].PType = CX_Point_Type.Line;
@@ -80,14 +80,13 @@ namespace EditWidget
 
         public void N_ReCal_Points()
         {
-            // If any point is a Scribe point, point 0's PCenter is reset to point 0's own
-            // position. Point 0 is used here, not the matching item.
+            // Each Scribe point's PCenter is reset to that point's own position.
             foreach (CX_Point item in CXPoints)
             {
                 if (item.PType == CX_Point_Type.Scribe)
                 {
-                    PointF pt = CXPoints[0].PPoint;
-                    CXPoints[0].PPDic.PCenter = new PointF(pt.X, pt.Y);
+                    PointF pt = item.PPoint;
+                    item.PPDic.PCenter = new PointF(pt.X, pt.Y);
                 }
 
             }

@@ -61,8 +61,8 @@ namespace EditWidget
         /// <returns></returns>
         public CX_Point Clong()
         {
-            // The copy is shallow for PPDic: the clone and the source share one PPDic instance, so
-            // moving either point's circle data moves the other's too.
+            // The clone gets its own PPDic with the same values, so changing either point's circle
+            // data leaves the other alone. A null PPDic (a Line point) stays null.
             CX_Point Pt1 = new CX_Point();
 
             Pt1.PId = PId;
@@ -72,9 +72,8 @@ namespace EditWidget
             Pt1.PExperR = PExperR;
             Pt1.PExperX = PExperX;
             Pt1.PExperY = PExperY;
-            // PPDic is a reference type, so this assigns the same object rather than a copy; Z is
-            // not copied at all and stays 0 on the clone.
-            Pt1.PPDic = PPDic;
+            Pt1.Z = Z;
+            Pt1.PPDic = PPDic == null ? null : new PPDic() { PCenter = PPDic.PCenter, PContactOne = PPDic.PContactOne, PContactTwo = PPDic.PContactTwo, PRadius = PPDic.PRadius, PCoorRageOne = PPDic.PCoorRageOne, PCoorRageTwo = PPDic.PCoorRageTwo };
             Pt1.PPoint = PPoint;
             Pt1.PSelect = PSelect;
             Pt1.PType = PType;
@@ -259,8 +258,8 @@ namespace EditWidget
             CXPoints.ForEach(x =>
             {
                 x.PPoint = new PointF(x.PPoint.X + X, x.PPoint.Y + Y);
-                // Only the InScribe case shifts PPDic here, so the stored centres of OutScribe and
-                // Scribe points stay where they were.
+                // Arc data moves with PPoint: InScribe and OutScribe move their centre and both
+                // contact points, Scribe moves only its centre.
                 switch (x.PType)
                 {
                     case CX_Point_Type.Line:
@@ -271,6 +270,12 @@ namespace EditWidget
                         x.PPDic.PContactTwo = new PointF(x.PPDic.PContactTwo.X + X, x.PPDic.PContactTwo.Y + Y);
                         break;
                     case CX_Point_Type.OutScribe:
+                        x.PPDic.PCenter = new PointF(x.PPDic.PCenter.X + X, x.PPDic.PCenter.Y + Y);
+                        x.PPDic.PContactOne = new PointF(x.PPDic.PContactOne.X + X, x.PPDic.PContactOne.Y + Y);
+                        x.PPDic.PContactTwo = new PointF(x.PPDic.PContactTwo.X + X, x.PPDic.PContactTwo.Y + Y);
+                        break;
+                    case CX_Point_Type.Scribe:
+                        x.PPDic.PCenter = new PointF(x.PPDic.PCenter.X + X, x.PPDic.PCenter.Y + Y);
                         break;
                     default:
                         break;
@@ -521,9 +526,7 @@ namespace EditWidget
                 com1 = -0.99999;
             }
             antPointone = System.Math.Acos(com1);
-            // Dividing by 3.14 rather than π makes every angle about 0.05% larger; 180 degrees
-            // becomes about 180.09.
-            antPointone = (antPointone / 3.14) * 180;
+            antPointone = (antPointone / Math.PI) * 180;
             // Acos only gives 0 to 180 degrees, so a negative sine maps the angle to the lower
             // half. The -0.05 threshold treats points just below the axis as being above it.
             if (cos1 < -0.05)
@@ -542,7 +545,7 @@ namespace EditWidget
                 com2 = -0.99999;
             }
             antPointtwo = System.Math.Acos(com2);
-            antPointtwo = (antPointtwo / 3.14) * 180;
+            antPointtwo = (antPointtwo / Math.PI) * 180;
             if (cos2 < -0.05)
             {
                 antPointtwo = 360 - antPointtwo;
@@ -559,7 +562,7 @@ namespace EditWidget
                 com3 = -0.99999;
             }
             antPointthree = System.Math.Acos(com3);
-            antPointthree = (antPointthree / 3.14) * 180;
+            antPointthree = (antPointthree / Math.PI) * 180;
             if (cos3 < -0.05)
             {
                 antPointthree = 360 - antPointthree;
@@ -868,7 +871,7 @@ namespace EditWidget
                     com1 = -0.99999;
                 }
                 antPointone = System.Math.Acos(com1);
-                antPointone = (antPointone / 3.14) * 180;
+                antPointone = (antPointone / Math.PI) * 180;
                 if (cos1 < -0.05)
                 {
                     antPointone = 360 - antPointone;
@@ -885,7 +888,7 @@ namespace EditWidget
                     com2 = -0.99999;
                 }
                 antPointtwo = System.Math.Acos(com2);
-                antPointtwo = (antPointtwo / 3.14) * 180;
+                antPointtwo = (antPointtwo / Math.PI) * 180;
                 if (cos2 < -0.05)
                 {
                     antPointtwo = 360 - antPointtwo;
@@ -902,7 +905,7 @@ namespace EditWidget
                     com3 = -0.99999;
                 }
                 antPointthree = System.Math.Acos(com3);
-                antPointthree = (antPointthree / 3.14) * 180;
+                antPointthree = (antPointthree / Math.PI) * 180;
                 if (cos3 < -0.05)
                 {
                     antPointthree = 360 - antPointthree;
