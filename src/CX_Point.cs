@@ -265,10 +265,6 @@ namespace EditWidget
                     case CX_Point_Type.Line:
                         break;
                     case CX_Point_Type.InScribe:
-                        x.PPDic.PCenter = new PointF(x.PPDic.PCenter.X + X, x.PPDic.PCenter.Y + Y);
-                        x.PPDic.PContactOne = new PointF(x.PPDic.PContactOne.X + X, x.PPDic.PContactOne.Y + Y);
-                        x.PPDic.PContactTwo = new PointF(x.PPDic.PContactTwo.X + X, x.PPDic.PContactTwo.Y + Y);
-                        break;
                     case CX_Point_Type.OutScribe:
                         x.PPDic.PCenter = new PointF(x.PPDic.PCenter.X + X, x.PPDic.PCenter.Y + Y);
                         x.PPDic.PContactOne = new PointF(x.PPDic.PContactOne.X + X, x.PPDic.PContactOne.Y + Y);

@@ -67,17 +67,17 @@ namespace EditWidget.Tests
         }
 
         [Theory]
-        [InlineData(CX_ImgType.RoundHole, "TxtLen", "", "请确保半径不为空")]
-        [InlineData(CX_ImgType.RoundHole, "TxtLen", "0", "请确保圆半径不为0")]
-        [InlineData(CX_ImgType.SquareHole, "TxtLen", "1.2.3", "请确保边长不为0")]
-        public void Confirm_RefusesEmptyZeroAndUnparsableSizes(CX_ImgType type, string box, string text, string error)
+        [InlineData(CX_ImgType.RoundHole, "", "请确保半径不为空")]
+        [InlineData(CX_ImgType.RoundHole, "0", "请确保圆半径不为0")]
+        [InlineData(CX_ImgType.SquareHole, "1.2.3", "请确保边长不为0")]
+        public void Confirm_RefusesEmptyZeroAndUnparsableSizes(CX_ImgType type, string text, string error)
         {
             using (var form = new InputMB())
             {
                 bool sure = false;
                 form.OnButSure += (s, e) => sure = true;
                 form.ShowThis(type);
-                Find<TextBox>(form, box).Text = text;
+                Find<TextBox>(form, "TxtLen").Text = text;
                 var shown = MessageBoxes.Dismiss(() => Find<Button>(form, "button1").PerformClick());
                 Assert.Contains(error, shown);
                 Assert.False(sure);
