@@ -524,8 +524,8 @@ namespace EditWidget
             antPointone = System.Math.Acos(com1);
             antPointone = (antPointone / Math.PI) * 180;
             // Acos only gives 0 to 180 degrees, so a negative sine maps the angle to the lower
-            // half. The -0.05 threshold treats points just below the axis as being above it.
-            if (cos1 < -0.05)
+            // half.
+            if (cos1 < 0)
             {
                 antPointone = 360 - antPointone;
             }
@@ -542,7 +542,7 @@ namespace EditWidget
             }
             antPointtwo = System.Math.Acos(com2);
             antPointtwo = (antPointtwo / Math.PI) * 180;
-            if (cos2 < -0.05)
+            if (cos2 < 0)
             {
                 antPointtwo = 360 - antPointtwo;
             }
@@ -559,7 +559,7 @@ namespace EditWidget
             }
             antPointthree = System.Math.Acos(com3);
             antPointthree = (antPointthree / Math.PI) * 180;
-            if (cos3 < -0.05)
+            if (cos3 < 0)
             {
                 antPointthree = 360 - antPointthree;
             }
@@ -868,7 +868,7 @@ namespace EditWidget
                 }
                 antPointone = System.Math.Acos(com1);
                 antPointone = (antPointone / Math.PI) * 180;
-                if (cos1 < -0.05)
+                if (cos1 < 0)
                 {
                     antPointone = 360 - antPointone;
                 }
@@ -885,7 +885,7 @@ namespace EditWidget
                 }
                 antPointtwo = System.Math.Acos(com2);
                 antPointtwo = (antPointtwo / Math.PI) * 180;
-                if (cos2 < -0.05)
+                if (cos2 < 0)
                 {
                     antPointtwo = 360 - antPointtwo;
                 }
@@ -902,7 +902,7 @@ namespace EditWidget
                 }
                 antPointthree = System.Math.Acos(com3);
                 antPointthree = (antPointthree / Math.PI) * 180;
-                if (cos3 < -0.05)
+                if (cos3 < 0)
                 {
                     antPointthree = 360 - antPointthree;
                 }

@@ -31,6 +31,13 @@ namespace EditWidget.Tests
             return pairs.SelectMany(i => new[] { xy[2 * i], xy[2 * i + 1] }).ToArray();
         }
 
+        // The points turned about the origin by the given degrees.
+        static float[] Turned(double degrees, float[] xy)
+        {
+            double c = Math.Cos(degrees * Math.PI / 180), s = Math.Sin(degrees * Math.PI / 180);
+            return xy.Select((v, i) => (float)(i % 2 == 0 ? v * c - xy[i + 1] * s : xy[i - 1] * s + v * c)).ToArray();
+        }
+
         static double Angle(PointF from, PointF to)
         {
             return (Math.Atan2(to.Y - from.Y, to.X - from.X) * 180 / Math.PI + 360) % 360;
@@ -63,12 +70,14 @@ namespace EditWidget.Tests
             }
         }
 
+        // Turned by 43 degrees, a tangent point lies at 358 degrees, just below the centre.
         [Theory]
-        [InlineData(false)]
-        [InlineData(true)]
-        public void Fillets_OnATurnedSquare(bool clockwise)
+        [InlineData(false, 0)]
+        [InlineData(true, 0)]
+        [InlineData(false, 43)]
+        public void Fillets_OnATurnedSquare(bool clockwise, double turn)
         {
-            var img = Outline(2, clockwise ? Reversed(Diamond) : Diamond);
+            var img = Outline(2, Turned(turn, clockwise ? Reversed(Diamond) : Diamond));
             foreach (var p in img.CXPoints)
             {
                 double vertex = Angle(PointF.Empty, p.PPoint);
@@ -84,17 +93,20 @@ namespace EditWidget.Tests
             }
         }
 
-        [Fact]
-        public void CircleThroughThreePoints_AndScribeCentres()
+        // Turned by 141.13 degrees, the arc starts at 358 degrees, just below the centre.
+        [Theory]
+        [InlineData(0)]
+        [InlineData(141.13)]
+        public void CircleThroughThreePoints_AndScribeCentres(double turn)
         {
-            var img = Outline(0, -3, 4, 4, -3, -4, -3);
+            var img = Outline(0, Turned(turn, new float[] { -3, 4, 4, -3, -4, -3 }));
             img.CXPoints[1].PType = CX_Point_Type.OutScribe;
             img.N_ReCal_Points();
             var arc = img.CXPoints[1].PPDic;
             Near(0, arc.PCenter.X, 0.001);
             Near(0, arc.PCenter.Y, 0.001);
             Near(5, arc.PRadius, 0.001);
-            Near(216.87, arc.PCoorRageOne);
+            Near((216.87 + turn) % 360, arc.PCoorRageOne);
             Near(270, arc.PCoorRageTwo);
             double middle = Angle(arc.PCenter, img.CXPoints[1].PPoint);
             Assert.InRange((middle - arc.PCoorRageOne + 360) % 360, 0, arc.PCoorRageTwo);
