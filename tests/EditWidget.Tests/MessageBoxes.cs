@@ -4,6 +4,10 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 
+// Application.OpenForms is shared by all threads, so a test class running beside another
+// could close and read the other's message boxes: the tests run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace EditWidget.Tests
 {
     // Runs an action that may open modal message boxes, closes each box from a timer on the
