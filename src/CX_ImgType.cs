@@ -1,10 +1,3 @@
-using System.Drawing.Drawing2D;
-using System.Runtime.CompilerServices;
-using System.Security.Policy;
-using System.Threading;
-using System.Windows.Forms;
-using Timer = System.Threading.Timer;
-
 namespace EditWidget
 {
     //形状类型

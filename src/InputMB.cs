@@ -1,13 +1,6 @@
 using System;
-using System.Collections.Generic;
-using System.ComponentModel;
 using System.Drawing;
-using System.Drawing.Drawing2D;
-using System.Runtime.CompilerServices;
-using System.Security.Policy;
-using System.Threading;
 using System.Windows.Forms;
-using Timer = System.Threading.Timer;
 
 namespace EditWidget
 {

@@ -1,7 +1,3 @@
-using System.Drawing.Drawing2D;
-using System.Runtime.CompilerServices;
-using System.Windows.Forms;
-
 namespace EditWidget
 {
     public class InPutData
