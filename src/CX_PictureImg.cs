@@ -26,7 +26,7 @@ namespace EditWidget
             }
             return PTS;
         }
-        public void RemovePoint(int aa)
+        public void RemovePoint(int index)
         {
             List<CX_Point> CXPoints = this.CXPoints;
             // Removal is refused at three points or fewer, so the outline never drops below three
@@ -36,27 +36,27 @@ namespace EditWidget
                 MessageBox.Show("至少保证有三个点");
                 return;
             }
-            if (aa >= CXPoints.Count)
+            if (index >= CXPoints.Count)
                 return;
-            if (aa < 0)
+            if (index < 0)
                 return;
             // On an open outline, the point that becomes the new first or last point has only one
             // neighbour, so it is turned into a straight corner before removal.
             if (!IsClose) {
-                if(aa == 0) {
+                if(index == 0) {
                     if (CXPoints[1].PType != CX_Point_Type.Line)
                         CXPoints[1].PType = CX_Point_Type.Line;
                 }
-                else if(aa == CXPoints.Count -1) {
-                    // The check reads Count - 2 and the write goes to aa - 1, which is the same
-                    // index here because aa == Count - 1.
+                else if(index == CXPoints.Count -1) {
+                    // The check reads Count - 2 and the write goes to index - 1, which is the same
+                    // index here because index == Count - 1.
                     if (CXPoints[CXPoints.Count - 2].PType != CX_Point_Type.Line)
-                        CXPoints[aa-1].PType = CX_Point_Type.Line;
+                        CXPoints[index-1].PType = CX_Point_Type.Line;
                 }
             }
             // PIds are renumbered after removal so each PId stays equal to the point's list index.
             // The geometry is then rebuilt from the new neighbours.
-            this.CXPoints.RemoveAt(aa);
+            this.CXPoints.RemoveAt(index);
             for (int i = 0; i < this.CXPoints.Count; i++)
             {
                 this.CXPoints[i].PId = i;
@@ -64,11 +64,11 @@ namespace EditWidget
            N_ReCal_Points();
         }
 
-        public void AddMyPoint(CX_Point point, int aa)
+        public void AddMyPoint(CX_Point point, int index)
         {
             List<CX_Point> CXPoints = this.CXPoints;
-            // Insert throws if aa is outside 0..Count. The caller must pass a valid position.
-            CXPoints.Insert(aa, point);
+            // Insert throws if index is outside 0..Count. The caller must pass a valid position.
+            CXPoints.Insert(index, point);
          
             for (int i = 0; i < CXPoints.Count; i++)
             {

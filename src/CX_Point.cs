@@ -376,7 +376,7 @@ namespace EditWidget
             //获取后面点坐标
             PointF point3 = CXPoints.Find(x => x.PId == ((OptionPoint.PId == CXPoints.Count - 1) ? 0 : OptionPoint.PId + 1)).PPoint;
             //内角多边形 判断顺逆时针
-            double debx = GetTriArea(point1, point2, point3);
+            double triArea = GetTriArea(point1, point2, point3);
 
             double bAngE = Math.Atan2(point1.Y - point2.Y, point1.X - point2.X);
             double bAngF = Math.Atan2(point3.Y - point2.Y, point3.X - point2.X);
@@ -388,7 +388,7 @@ namespace EditWidget
             double angz = (bAngE + bAngF) / 2;
             double angx = (bAngE - bAngF);
 
-            if (debx > 0)
+            if (triArea > 0)
             {
                 angx = (bAngF - bAngE);
             }
@@ -509,57 +509,57 @@ namespace EditWidget
             double antPointtwo;
             double antPointthree;
 
-            double cos1 = (contactCircleY1 - contactCirclezY) / contactCircleR;
-            double com1 = (contactCircleX1 - contactCirclezX) / contactCircleR;
+            double sin1 = (contactCircleY1 - contactCirclezY) / contactCircleR;
+            double cos1 = (contactCircleX1 - contactCirclezX) / contactCircleR;
             // Clamping keeps the Acos argument inside its domain despite float rounding, at the
             // cost of a small error near 0 and 180 degrees.
-            if (com1 >= 0.99999)
+            if (cos1 >= 0.99999)
             {
-                com1 = 0.99999;
+                cos1 = 0.99999;
             }
-            if (com1 <= -0.99999)
+            if (cos1 <= -0.99999)
             {
-                com1 = -0.99999;
+                cos1 = -0.99999;
             }
-            antPointone = System.Math.Acos(com1);
+            antPointone = System.Math.Acos(cos1);
             antPointone = (antPointone / Math.PI) * 180;
             // Acos only gives 0 to 180 degrees, so a negative sine maps the angle to the lower
             // half.
-            if (cos1 < 0)
+            if (sin1 < 0)
             {
                 antPointone = 360 - antPointone;
             }
 
-            double cos2 = (newPointY - contactCirclezY) / contactCircleR;
-            double com2 = (newPointX - contactCirclezX) / contactCircleR;
-            if (com2 >= 0.99999)
+            double sin2 = (newPointY - contactCirclezY) / contactCircleR;
+            double cos2 = (newPointX - contactCirclezX) / contactCircleR;
+            if (cos2 >= 0.99999)
             {
-                com2 = 0.99999;
+                cos2 = 0.99999;
             }
-            if (com2 <= -0.99999)
+            if (cos2 <= -0.99999)
             {
-                com2 = -0.99999;
+                cos2 = -0.99999;
             }
-            antPointtwo = System.Math.Acos(com2);
+            antPointtwo = System.Math.Acos(cos2);
             antPointtwo = (antPointtwo / Math.PI) * 180;
-            if (cos2 < 0)
+            if (sin2 < 0)
             {
                 antPointtwo = 360 - antPointtwo;
             }
 
-            double cos3 = (contactCircleY2 - contactCirclezY) / contactCircleR;
-            double com3 = (contactCircleX2 - contactCirclezX) / contactCircleR;
-            if (com3 >= 0.99999)
+            double sin3 = (contactCircleY2 - contactCirclezY) / contactCircleR;
+            double cos3 = (contactCircleX2 - contactCirclezX) / contactCircleR;
+            if (cos3 >= 0.99999)
             {
-                com3 = 0.99999;
+                cos3 = 0.99999;
             }
-            if (com3 <= -0.99999)
+            if (cos3 <= -0.99999)
             {
-                com3 = -0.99999;
+                cos3 = -0.99999;
             }
-            antPointthree = System.Math.Acos(com3);
+            antPointthree = System.Math.Acos(cos3);
             antPointthree = (antPointthree / Math.PI) * 180;
-            if (cos3 < 0)
+            if (sin3 < 0)
             {
                 antPointthree = 360 - antPointthree;
             }
@@ -724,8 +724,8 @@ namespace EditWidget
                         // peak or trough, which leaves the parity unchanged.
                         if (pp.X == secondpoint.X && pp.Y <= secondpoint.Y)
                         {
-                            PointF duzhan = CXPoints[((i + 1) % nPoints)].PPoint;
-                            if (pp.X >= Math.Min(firstpoint.X, duzhan.X) && pp.X <= Math.Max(firstpoint.X, duzhan.X))
+                            PointF thirdpoint = CXPoints[((i + 1) % nPoints)].PPoint;
+                            if (pp.X >= Math.Min(firstpoint.X, thirdpoint.X) && pp.X <= Math.Max(firstpoint.X, thirdpoint.X))
                             {
                                 wn++;
                             }
@@ -856,53 +856,53 @@ namespace EditWidget
                 double antPointtwo;
                 double antPointthree;
 
-                double cos1 = (contactCircleY1 - OriginalY) / R;
-                double com1 = (contactCircleX1 - OriginalX) / R;
-                if (com1 >= 0.99999)
+                double sin1 = (contactCircleY1 - OriginalY) / R;
+                double cos1 = (contactCircleX1 - OriginalX) / R;
+                if (cos1 >= 0.99999)
                 {
-                    com1 = 0.99999;
+                    cos1 = 0.99999;
                 }
-                if (com1 <= -0.99999)
+                if (cos1 <= -0.99999)
                 {
-                    com1 = -0.99999;
+                    cos1 = -0.99999;
                 }
-                antPointone = System.Math.Acos(com1);
+                antPointone = System.Math.Acos(cos1);
                 antPointone = (antPointone / Math.PI) * 180;
-                if (cos1 < 0)
+                if (sin1 < 0)
                 {
                     antPointone = 360 - antPointone;
                 }
 
-                double cos2 = (newPointY - OriginalY) / R;
-                double com2 = (newPointX - OriginalX) / R;
-                if (com2 >= 0.99999)
+                double sin2 = (newPointY - OriginalY) / R;
+                double cos2 = (newPointX - OriginalX) / R;
+                if (cos2 >= 0.99999)
                 {
-                    com2 = 0.99999;
+                    cos2 = 0.99999;
                 }
-                if (com2 <= -0.99999)
+                if (cos2 <= -0.99999)
                 {
-                    com2 = -0.99999;
+                    cos2 = -0.99999;
                 }
-                antPointtwo = System.Math.Acos(com2);
+                antPointtwo = System.Math.Acos(cos2);
                 antPointtwo = (antPointtwo / Math.PI) * 180;
-                if (cos2 < 0)
+                if (sin2 < 0)
                 {
                     antPointtwo = 360 - antPointtwo;
                 }
 
-                double cos3 = (contactCircleY2 - OriginalY) / R;
-                double com3 = (contactCircleX2 - OriginalX) / R;
-                if (com3 >= 0.99999)
+                double sin3 = (contactCircleY2 - OriginalY) / R;
+                double cos3 = (contactCircleX2 - OriginalX) / R;
+                if (cos3 >= 0.99999)
                 {
-                    com3 = 0.99999;
+                    cos3 = 0.99999;
                 }
-                if (com3 <= -0.99999)
+                if (cos3 <= -0.99999)
                 {
-                    com3 = -0.99999;
+                    cos3 = -0.99999;
                 }
-                antPointthree = System.Math.Acos(com3);
+                antPointthree = System.Math.Acos(cos3);
                 antPointthree = (antPointthree / Math.PI) * 180;
-                if (cos3 < 0)
+                if (sin3 < 0)
                 {
                     antPointthree = 360 - antPointthree;
                 }
