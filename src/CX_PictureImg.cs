@@ -28,7 +28,6 @@ namespace EditWidget
         }
         public void RemovePoint(int index)
         {
-            List<CX_Point> CXPoints = this.CXPoints;
             // Removal is refused at three points or fewer, so the outline never drops below three
             // points. This check runs before the index range checks.
             if (CXPoints.Count <= 3)
@@ -66,7 +65,6 @@ namespace EditWidget
 
         public void AddMyPoint(CX_Point point, int index)
         {
-            List<CX_Point> CXPoints = this.CXPoints;
             // Insert throws if index is outside 0..Count. The caller must pass a valid position.
             CXPoints.Insert(index, point);
          
@@ -84,12 +82,11 @@ namespace EditWidget
             {
                 if (item.PType == CX_Point_Type.Scribe)
                 {
-                    PointF pt = item.PPoint;
-                    item.PPDic.PCenter = new PointF(pt.X, pt.Y);
+                    item.PPDic.PCenter = item.PPoint;
                 }
 
             }
-            // Inner arcs are computed before outer circles. This order is kept as-is.
+            // Inner arcs are computed before outer circles.
             CX_Point.GetAllInCircleArc(this.CXPoints);
             CX_Point.GetAllOutCircle(this.CXPoints);
         }

@@ -213,13 +213,13 @@ namespace EditWidget
         }
 
         /// <summary>
-        /// Lets through digits, backspace (8) and '.', and blocks every other typed character.
+        /// Lets through digits, backspace and '.', and blocks every other typed character.
         /// Several dots still get through and then fail parsing. Pasted text is not filtered here.
         /// </summary>
         private void Txt_KeyPress(object sender, KeyPressEventArgs e)
         {
             e.Handled = true;
-            if ((e.KeyChar >= '0' && e.KeyChar <= '9') || e.KeyChar == 8 || e.KeyChar == '.')
+            if ((e.KeyChar >= '0' && e.KeyChar <= '9') || e.KeyChar == (char)Keys.Back || e.KeyChar == '.')
             {
                 e.Handled = false;
             }
